@@ -5,7 +5,7 @@
 #include <map>
 #include <utility>
 
-// The native interface, in the slot order written at the top of 001_ZalvazoCLR/src/IDataSource.cs.
+// The native interface, in the slot order written at the top of Zalvazo/CLR/IDataSource.cs.
 class IDataSource
 {
 public:
