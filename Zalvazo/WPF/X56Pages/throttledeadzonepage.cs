@@ -180,8 +180,8 @@ namespace Zalvazo
                 {
                     // Each starts as a boxed UInt32 zero, and if GetAxisData leaves it unchanged,
                     // the axis shows 0.
-                    ValueType xvalue = (UInt32)0;
-                    ValueType yvalue = (UInt32)0;
+                    ValueType xvalue = 0u;
+                    ValueType yvalue = 0u;
                     m_ds.GetAxisData(this.w_xRangeSlider.UsagePage.Usage, this.w_xRangeSlider.UsagePage.Page, ref xvalue);
                     m_ds.GetAxisData(this.w_yRangeSlider.UsagePage.Usage, this.w_yRangeSlider.UsagePage.Page, ref yvalue);
 
