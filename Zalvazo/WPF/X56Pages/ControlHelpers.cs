@@ -11,11 +11,11 @@ namespace Zalvazo.WPF.X56Pages
     internal class ControlHelpers
     {
         #region Initalize Controls
-        public static void InitControl(DataSource m_ds, DimensionalAxis axis)
+        public static void InitControl(DataSource dataSource, DimensionalAxis axis)
         {
             // Value Range
-            axis.SetRangeX(m_ds.GetSignedLogicalMax(axis.xUsagePage.Usage, axis.xUsagePage.Page), m_ds.GetSignedLogicalMin(axis.xUsagePage.Usage, axis.xUsagePage.Page));
-            axis.SetRangeY(m_ds.GetSignedLogicalMax(axis.yUsagePage.Usage, axis.yUsagePage.Page), m_ds.GetSignedLogicalMin(axis.yUsagePage.Usage, axis.yUsagePage.Page));
+            axis.SetRangeX(dataSource.GetSignedLogicalMax(axis.xUsagePage.Usage, axis.xUsagePage.Page), dataSource.GetSignedLogicalMin(axis.xUsagePage.Usage, axis.xUsagePage.Page));
+            axis.SetRangeY(dataSource.GetSignedLogicalMax(axis.yUsagePage.Usage, axis.yUsagePage.Page), dataSource.GetSignedLogicalMin(axis.yUsagePage.Usage, axis.yUsagePage.Page));
         }
 
         public static void InitControl(DataSource dataSource, HidAxis axis)
@@ -89,9 +89,9 @@ namespace Zalvazo.WPF.X56Pages
             {
                 // These locals are boxed int 0, unlike the 0u used elsewhere; Convert.ToInt32
                 // accepts either.
-                ValueType val2 = 0;
-                dataSource.GetAxisData(axis.AxisUsagePage.Usage, axis.AxisUsagePage.Page, ref val2);
-                axis.UpdateUi(Convert.ToInt32(val2));
+                ValueType value = 0;
+                dataSource.GetAxisData(axis.AxisUsagePage.Usage, axis.AxisUsagePage.Page, ref value);
+                axis.UpdateUi(Convert.ToInt32(value));
             }
             else
             {
